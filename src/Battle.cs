@@ -358,6 +358,8 @@ public class Battle : MonoBehaviour
                 GameObject.Find("GoToField1Txt").GetComponent<TextMeshProUGUI>().enabled = false;
                 GameObject.Find("GoToField2Txt").GetComponent<TextMeshProUGUI>().enabled = false;
                 GameObject.Find("GoToField3Txt").GetComponent<TextMeshProUGUI>().enabled = false;
+                GameObject.Find("UseAbility").GetComponent<UnityEngine.UI.Image>().enabled = false;
+                GameObject.Find("UseAbilityTxt").GetComponent<TextMeshProUGUI>().enabled = false;
             }
             lastButtonClickTime2 = currentTime;
         }
