@@ -85,8 +85,8 @@ public static class Scenes
         Animator[] hand = new Animator[3], enemyHand = new Animator[3], destroy = new Animator[6];
         for (int i = 1; i <= 3; i++)
         {
-            hand[i - 1] = Animated(Image("Hand" + i, null, true));
-            enemyHand[i - 1] = Animated(Image("BotHand" + i, CardBack, true));
+            hand[i - 1] = Animated(Image("Hand" + i, null));
+            enemyHand[i - 1] = Animated(Image("BotHand" + i, CardBack));
             destroy[i - 1] = Animated(Image("FieldHand" + i, CardBack, false));
             destroy[i + 2] = Animated(Image("BotField" + i, CardBack, false));
             Image("GoToField" + i, null, false);
@@ -99,7 +99,7 @@ public static class Scenes
         Text("UseAbilityTxt", "Use Ability", false);
         Image("DestroyCardBackground", null, false);
         Text("DestroyCardTxt", "Destroy a card", false);
-        Animator turn = Animated(Image("Turn", null, true));
+        Animator turn = Animated(Image("Turn", null));
         Text("TurnTxt", "");
         Animator heart = Animated(Image("Heart", null, false));
         Animator shield = Animated(Image("Shield", null, false));

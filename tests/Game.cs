@@ -30,7 +30,6 @@ static class Game
         }
         PlayerPrefs.SetInt("CardsUsed", keys.Length);
         PlayerPrefs.SetInt("AddCardsExecuted", 1);
-        PlayerPrefs.SetInt("Sound", 1);
     }
 
     /// <summary>A typed command and the player's one-second pause after it.</summary>
