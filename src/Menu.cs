@@ -18,9 +18,15 @@ public class Menu : MonoBehaviour
         {
             // Reset() ends by calling LoadScene, but the load only happens after this frame, so
             // the lines below still run and are saved before the menu reloads. By then the
-            // first-run key exists, so this block does not repeat.
+            // first-run key exists at 0, so this block does not repeat and the reloaded menu
+            // shows the guide.
             Reset();
             PlayerPrefs.SetInt("Sound", 1);
+            PlayerPrefs.SetInt("AddCardsExecuted", 0);
+            PlayerPrefs.Save();
+        }
+        else if (PlayerPrefs.GetInt("AddCardsExecuted") == 0)
+        {
             PlayerPrefs.SetInt("AddCardsExecuted", 1);
             PlayerPrefs.Save();
             Guide.SetActive(true);

@@ -80,6 +80,9 @@ public class BattleTests
         string ability = Sprite("Hand" + slot);
         CalmEnemy();
         Click("Battle.SizeUp " + slot);
+        Click("Battle.SizeUp " + slot);
+        Assert.False(Shown("UseAbility") || Shown("UseAbilityTxt"));
+        Click("Battle.SizeUp " + slot);
         Assert.True(Shown("UseAbility") && Shown("UseAbilityTxt"));
         Assert.False(Shown("GoToField1") || Shown("GoToField2") || Shown("GoToField3"));
         Click("Battle.UseAbility");

@@ -23,17 +23,18 @@ public class SceneTests
         Assert.False(Music().isPlaying);
         Click("Menu.Sound");
         Assert.True(Music().isPlaying);
-        Click("Menu.ToggleGuide");
         Assert.True(Shown("Guide"));
         Click("Menu.ToggleGuide");
         Assert.False(Shown("Guide"));
+        Click("Menu.ToggleGuide");
+        Assert.True(Shown("Guide"));
         Click("Menu.ToggleReset");
         Assert.True(Shown("ResetMenu"));
         Click("Menu.ToggleReset");
         Assert.False(Shown("ResetMenu"));
         PlayerPrefs.SetInt("c9", 1);
         Click("Menu.Reset");
-        Assert.Equal(("0G", 0, 7), (Text("Gold"), Pref("c9"), Pref("CardsUsed")));
+        Assert.Equal(("0G", 0, 7, false), (Text("Gold"), Pref("c9"), Pref("CardsUsed"), Shown("Guide")));
     }
 
     [Fact]
