@@ -38,8 +38,8 @@ public class Battle : MonoBehaviour
 
     private int AllowGoTo;
 
-    private float lastButtonClickTime2;
-    private float lastButtonClickTime;
+    private float lastSizeUpClickTime;
+    private float lastAttackClickTime;
 
     private int EnemyFieldNum = 1;
 
@@ -274,7 +274,7 @@ public class Battle : MonoBehaviour
     {
         float currentTime = Time.time;
         // A half-second debounce stops a double click from enlarging and shrinking in one go.
-        if (currentTime - lastButtonClickTime2 >= 0.5f)
+        if (currentTime - lastSizeUpClickTime >= 0.5f)
         {
             if (size == 0)
             {
@@ -361,7 +361,7 @@ public class Battle : MonoBehaviour
                 GameObject.Find("UseAbility").GetComponent<UnityEngine.UI.Image>().enabled = false;
                 GameObject.Find("UseAbilityTxt").GetComponent<TextMeshProUGUI>().enabled = false;
             }
-            lastButtonClickTime2 = currentTime;
+            lastSizeUpClickTime = currentTime;
         }
     }
     public void Start()
@@ -455,7 +455,7 @@ public class Battle : MonoBehaviour
         {
             float currentTime = Time.time;
             // A one-second debounce on player attacks.
-            if (currentTime - lastButtonClickTime >= 1.0f)
+            if (currentTime - lastAttackClickTime >= 1.0f)
             {
                 if (PlayerPrefs.GetInt("ExtraTurns") > 0)
                 {
@@ -494,7 +494,7 @@ public class Battle : MonoBehaviour
                 {
                     DestroyMenu(true);
                 }
-                lastButtonClickTime = currentTime;
+                lastAttackClickTime = currentTime;
             }
         }
         else if (who == "e")

@@ -104,9 +104,9 @@ public class Cards
                         PlayerPrefs.SetInt("Kp", PlayerPrefs.GetInt("Kp") - 1);
                         // Atk is kept in a local first because it is overwritten before Shield
                         // receives it.
-                        int savedInt = PlayerPrefs.GetInt("Atk");
+                        int savedAtk = PlayerPrefs.GetInt("Atk");
                         PlayerPrefs.SetInt("Atk", PlayerPrefs.GetInt("Shield"));
-                        PlayerPrefs.SetInt("Shield", savedInt);
+                        PlayerPrefs.SetInt("Shield", savedAtk);
                     }
                     break;
                 case 15:
@@ -346,9 +346,9 @@ public class Cards
                     PlayerPrefs.SetInt("EnemyKp", PlayerPrefs.GetInt("EnemyKp") - 1);
                     // Same swap as the player's card 14; the local keeps EnemyAtk before it is
                     // overwritten.
-                    int savedInt = PlayerPrefs.GetInt("EnemyAtk");
+                    int savedEnemyAtk = PlayerPrefs.GetInt("EnemyAtk");
                     PlayerPrefs.SetInt("EnemyAtk", PlayerPrefs.GetInt("EnemyShield"));
-                    PlayerPrefs.SetInt("EnemyShield", savedInt);
+                    PlayerPrefs.SetInt("EnemyShield", savedEnemyAtk);
                     break;
                 case 15:
                     PlayerPrefs.SetInt("EnemyKp", PlayerPrefs.GetInt("EnemyKp") + 3);

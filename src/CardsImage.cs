@@ -26,13 +26,13 @@ public class CardsImage : MonoBehaviour
         // exist whenever the card does.
         if (GameObject.Find(cardName) != null)
         {
-            GameObject card = GameObject.Find(cardName);
+            GameObject cardObject = GameObject.Find(cardName);
             GameObject cardText = GameObject.Find(cardTextName);
 
-            card.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color32(255, 255, 255, 255);
+            cardObject.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color32(255, 255, 255, 255);
             cardText.GetComponent<TextMeshProUGUI>().enabled = false;
             // Used cards get a green tint over the plain white of owned cards.
-            if (PlayerPrefs.GetInt(cardName + "u", 0) == 1) card.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color32(210, 255, 210, 255);
+            if (PlayerPrefs.GetInt(cardName + "u", 0) == 1) cardObject.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color32(210, 255, 210, 255);
         }
     }
     /// <summary>
