@@ -349,7 +349,7 @@ public class Battle : MonoBehaviour
                 }
                 AllowGoTo = 2;
                 // Restores the small size and position once the 0.25s shrink has played.
-                base.Invoke("StopAnimationSizeDown", .25f);
+                Invoke("StopAnimationSizeDown", .25f);
                 size = 0;
                 Name = "";
                 GameObject.Find("GoToField1").GetComponent<UnityEngine.UI.Image>().enabled = false;
@@ -792,12 +792,12 @@ public class Battle : MonoBehaviour
                 // EnemyN still holds the card just placed in this slot.
                 GameObject.Find("BotField" + EnemyFieldNum.ToString()).GetComponent<UnityEngine.UI.Image>().sprite = cardSprites[EnemyN - 1];
                 GameObject.Find("BotField" + EnemyFieldNum.ToString()).GetComponent<UnityEngine.UI.Image>().enabled = true;
-                GameObject.Find("BotHand1").GetComponent<UnityEngine.RectTransform>().anchoredPosition = new Vector2(218.4f, 144.2f);
-                GameObject.Find("BotHand1").GetComponent<UnityEngine.RectTransform>().sizeDelta = new Vector2(64.8f, 116.4f);
-                GameObject.Find("BotHand2").GetComponent<UnityEngine.RectTransform>().anchoredPosition = new Vector2(298.2f, 144.2f);
-                GameObject.Find("BotHand2").GetComponent<UnityEngine.RectTransform>().sizeDelta = new Vector2(64.8f, 116.4f);
-                GameObject.Find("BotHand3").GetComponent<UnityEngine.RectTransform>().anchoredPosition = new Vector2(378f, 144.2f);
-                GameObject.Find("BotHand3").GetComponent<UnityEngine.RectTransform>().sizeDelta = new Vector2(64.8f, 116.4f);
+                GameObject.Find("BotHand1").GetComponent<RectTransform>().anchoredPosition = new Vector2(218.4f, 144.2f);
+                GameObject.Find("BotHand1").GetComponent<RectTransform>().sizeDelta = new Vector2(64.8f, 116.4f);
+                GameObject.Find("BotHand2").GetComponent<RectTransform>().anchoredPosition = new Vector2(298.2f, 144.2f);
+                GameObject.Find("BotHand2").GetComponent<RectTransform>().sizeDelta = new Vector2(64.8f, 116.4f);
+                GameObject.Find("BotHand3").GetComponent<RectTransform>().anchoredPosition = new Vector2(378f, 144.2f);
+                GameObject.Find("BotHand3").GetComponent<RectTransform>().sizeDelta = new Vector2(64.8f, 116.4f);
             }
         }
         if (DestroyAnim[DestroyNum].enabled == true)
@@ -809,7 +809,7 @@ public class Battle : MonoBehaviour
                 
                 if (DestroyNum < 3)
                 {
-                    GameObject.Find("FieldHand" + (DestroyNum + 1).ToString()).GetComponent<UnityEngine.RectTransform>().sizeDelta = new Vector2(100f, 170f);
+                    GameObject.Find("FieldHand" + (DestroyNum + 1).ToString()).GetComponent<RectTransform>().sizeDelta = new Vector2(100f, 170f);
                     GameObject.Find("FieldHand" + (DestroyNum + 1).ToString()).GetComponent<UnityEngine.UI.Image>().enabled = false;
                     GameObject.Find("FieldHand" + (DestroyNum + 1).ToString()).GetComponent<UnityEngine.UI.Image>().sprite = CardBack;
                     // Only destroying a player slot hands the turn to the enemy. Enemy-slot
@@ -822,7 +822,7 @@ public class Battle : MonoBehaviour
                 }
                 else if (DestroyNum >= 3)
                 {
-                    GameObject.Find("BotField" + (DestroyNum - 2).ToString()).GetComponent<UnityEngine.RectTransform>().sizeDelta = new Vector2(100f, 170f);
+                    GameObject.Find("BotField" + (DestroyNum - 2).ToString()).GetComponent<RectTransform>().sizeDelta = new Vector2(100f, 170f);
                     GameObject.Find("BotField" + (DestroyNum - 2).ToString()).GetComponent<UnityEngine.UI.Image>().enabled = false;
                     GameObject.Find("BotField" + (DestroyNum - 2).ToString()).GetComponent<UnityEngine.UI.Image>().sprite = CardBack;
                 }

@@ -9,7 +9,7 @@ public class CameraScalerComponent : MonoBehaviour
     private void Start()
     {
         float targetAspectRatio = 16f / 9f;
-        float aspectRatio = (float)Screen.width / (float)Screen.height;
+        float aspectRatio = (float)Screen.width / Screen.height;
         // Below 1 the screen is narrower than 16:9; at exactly 1 the else branch gives a
         // full-screen rect.
         float adjustmentFactor = aspectRatio / targetAspectRatio;

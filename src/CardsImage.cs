@@ -29,10 +29,10 @@ public class CardsImage : MonoBehaviour
             GameObject cardObject = GameObject.Find(cardName);
             GameObject cardText = GameObject.Find(cardTextName);
 
-            cardObject.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color32(255, 255, 255, 255);
+            cardObject.GetComponent<UnityEngine.UI.Image>().color = new Color32(255, 255, 255, 255);
             cardText.GetComponent<TextMeshProUGUI>().enabled = false;
             // Used cards get a green tint over the plain white of owned cards.
-            if (PlayerPrefs.GetInt(cardName + "u", 0) == 1) cardObject.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color32(210, 255, 210, 255);
+            if (PlayerPrefs.GetInt(cardName + "u", 0) == 1) cardObject.GetComponent<UnityEngine.UI.Image>().color = new Color32(210, 255, 210, 255);
         }
     }
     /// <summary>
@@ -74,10 +74,10 @@ public class CardsImage : MonoBehaviour
         if ( PlayerPrefs.GetInt(card+"u", 0)==0) {
             PlayerPrefs.SetInt(card+"u", 1);
             PlayerPrefs.SetInt("CardsUsed", PlayerPrefs.GetInt("CardsUsed", 0)+1);
-            GameObject.Find(card).GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color32(210, 255, 210, 255);
+            GameObject.Find(card).GetComponent<UnityEngine.UI.Image>().color = new Color32(210, 255, 210, 255);
         }else if (PlayerPrefs.GetInt(card+"u", 0)==1) {
             PlayerPrefs.SetInt(card+"u", 0);
-            GameObject.Find(card).GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color32(255, 255, 255, 255);
+            GameObject.Find(card).GetComponent<UnityEngine.UI.Image>().color = new Color32(255, 255, 255, 255);
             PlayerPrefs.SetInt("CardsUsed", PlayerPrefs.GetInt("CardsUsed", 0)-1);
         }
         PlayerPrefs.Save();

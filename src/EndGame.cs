@@ -15,7 +15,7 @@ public class EndGame : MonoBehaviour
         if (PlayerPrefs.GetInt("Hp") < 1)
         {
             GameObject.Find("GameEndTxt").GetComponent<TextMeshProUGUI>().text = "You lose!";
-            GameObject.Find("AddGold").GetComponent<TextMeshProUGUI>().text = "+"+(20).ToString()+"G";
+            GameObject.Find("AddGold").GetComponent<TextMeshProUGUI>().text = "+20G";
             PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") + 20);
         }
 

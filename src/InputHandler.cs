@@ -14,7 +14,7 @@ public class InputHandler : MonoBehaviour
         inputField.onValueChanged.AddListener(HandleInputValueChanged);  
         // c22 is one of the cards the code unlocks, so owning it is taken to mean the code was
         // already entered.
-        if (PlayerPrefs.GetInt("c" + 22.ToString()) == 1) {
+        if (PlayerPrefs.GetInt("c22") == 1) {
             CodeEnteredTxt.gameObject.SetActive(true);
             inputField.gameObject.SetActive(false);
         }
