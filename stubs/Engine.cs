@@ -116,7 +116,7 @@ namespace UnityEngine.EventSystems
         {
             Component target = Engine.Objects.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == script);
             if (target == null) Debug.LogError("No active " + script + " in the scene.");
-            else Engine.Run(() => (target.GetType().GetMethod(method) ?? throw new MissingMethodException(script, method)).Invoke(target, args));
+            else (target.GetType().GetMethod(method) ?? throw new MissingMethodException(script, method)).Invoke(target, args);
         }
     }
 }
